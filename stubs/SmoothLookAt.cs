@@ -1,0 +1,6 @@
+// Stand-in for the standard SmoothLookAt camera script: GamePlayScript only declares fields of it.
+using UnityEngine;
+
+public class SmoothLookAt : MonoBehaviour
+{
+}

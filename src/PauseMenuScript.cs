@@ -33,7 +33,8 @@ public class PauseMenuScript : MonoBehaviour
 		Time.timeScale = 0;
 		busNo = PlayerPrefs.GetInt ("SelectedBus", 1);
 		isGamePaused = false;
-		
+		// Active at load only so Awake and Start run; hidden until a pause button shows it.
+		gameObject.SetActive (false);
 	}
 	public void  ShowPauseDailog ()
 	{

@@ -225,6 +225,13 @@ public class GamePlayScript : MonoBehaviour
 			totalLevel +=1;
 			PlayerPrefs.SetInt("totalLevels", totalLevel);
 		}
+		// Stars from the time left: 3 above two thirds of totalTime, 2 above one third, else 1; a
+		// replay keeps the best count saved.
+		int stars;
+		stars = currentTime > totalTime * 2 / 3 ? 3 : currentTime > totalTime / 3 ? 2 : 1;
+		if (stars > PlayerPrefs.GetInt ("Level" + currentLevel + "Stars")) {
+			PlayerPrefs.SetInt ("Level" + currentLevel + "Stars", stars);
+		}
 		// Reward is 1000 plus 10 per coin, e.g. 15 coins give 1150; the shown and banked amounts
 		// use the same formula.
 		reward.text = (CoinHandlerScript.CoinCount*10 + 1000).ToString ();

@@ -113,11 +113,20 @@ public class JobTests
 	}
 
 	[Fact]
-	public void ReplayingALowerLevelUnlocksNothing ()
+	public void WinningSavesTheLevelsStarsForTheLevelSelection ()
 	{
-		string shown = Play (Flying + AllRings, ("totalLevels", 3));
+		Assert.Contains ("saved Level1Stars = 3\n", Play (Flying + AllRings));
+		Assert.Contains ("Level1Star3 image enabled\n", Then ("GamePlayScript.pauseButtonClicked\nPauseMenuScript.HomeButtonClicked\nMainMenuScript.PlayButtonClicked\nwait 0.1"));
+	}
+
+	[Fact]
+	public void ReplayingASlowerLowerLevelUnlocksNothingAndKeepsTheBestStars ()
+	{
+		string shown = Play (Flying + "wait 31\n" + AllRings, ("totalLevels", 3), ("Level1Stars", 3));
 		Assert.Contains ("Level Completed.....", shown);
 		Assert.DoesNotContain ("totalLevels", shown);
+		Assert.DoesNotContain ("Level1Stars", shown);
+		Assert.Contains ("saved Level1Stars = 2\n", Play (Flying + "wait 31\n" + AllRings, ("Level1Stars", 1)));
 	}
 
 	[Fact]

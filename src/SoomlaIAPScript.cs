@@ -30,6 +30,12 @@ public class SoomlaIAPScript : MonoBehaviour, IStoreAssets
 		COINS_ID,												// the currency associated with this pack
 		new PurchaseWithMarket("com.game.pack10", 0.99));
 	/// <summary>
+	/// Hands the catalogue to the store when the main menu starts.
+	/// </summary>
+	void Start () {
+		SoomlaStore.Initialize (this);
+	}
+	/// <summary>
 	/// Soomla compares this version to decide whether to refresh saved asset metadata; raise it
 	/// when the catalogue changes.
 	/// </summary>

@@ -58,6 +58,14 @@ public class JobTests
 	}
 
 	[Fact]
+	public void MainMenuStartHandsTheCatalogueToTheStore ()
+	{
+		Assert.Contains ("store offers coins_id \"Coins\"\n" +
+		                 "store offers no_ads \"Unlock All\" as com.quatenix.flying.car.futuristic.jet.unlockall at 2.99\n" +
+		                 "store offers coins10_ID \"10 Pack\" as com.game.pack10 at 0.99\nstore categories: 0\n", Play ("wait 0.1"));
+	}
+
+	[Fact]
 	public void BackKeyShowsAnAdAndTheExitDialog ()
 	{
 		Assert.EndsWith ("Unity ad shown\nExitDialog shown\nExitDialog hidden\nUnity ad shown\nExitDialog shown\nquit\n",

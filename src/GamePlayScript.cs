@@ -73,8 +73,7 @@ public class GamePlayScript : MonoBehaviour
 	}
 	void  Awake ()
 	{
-		GameObject tempObj;
-		tempObj = Instantiate (Resources.Load ("FLYING CAR Enviornment", typeof(GameObject))) as GameObject;
+		Instantiate (Resources.Load ("FLYING CAR Enviornment", typeof(GameObject)));
 	}
 	/// <summary>
 	/// Resets shared static state because a restart reloads the scene but static values persist

@@ -14,13 +14,13 @@ public class MainMenuScript : MonoBehaviour
 
 		Advertisement.Initialize ("YOUR_UNITY_ADS_GAME_ID", false);
 		// A launch counter; the rate prompt shows every third launch until the player rates.
-		int i = PlayerPrefs.GetInt ("ShowRateDialog", 1);
-		int j = PlayerPrefs.GetInt ("AlreadyRated");
-		i +=1;
-		PlayerPrefs.SetInt ("ShowRateDialog", i);
+		int launchCount = PlayerPrefs.GetInt ("ShowRateDialog", 1);
+		int alreadyRated = PlayerPrefs.GetInt ("AlreadyRated");
+		launchCount +=1;
+		PlayerPrefs.SetInt ("ShowRateDialog", launchCount);
 		rateDialogue.SetActive (false);
 		exitDialogue.SetActive (false);
-		if (j == 0 && i % 3 == 0) {
+		if (alreadyRated == 0 && launchCount % 3 == 0) {
 			ShowRateDialogue ();
 		}
 	}

@@ -72,10 +72,10 @@ public class LevelSelectionScript : MonoBehaviour
 	}
 	void LoadRequiredLevel ()
 	{
-		int currentLevelName = PlayerPrefs.GetInt ("CurrentLevel");
+		int currentLevel = PlayerPrefs.GetInt ("CurrentLevel");
 		// Scene name is built from the number, so each level needs a scene called "Level" plus its
 		// number.
-		Application.LoadLevel("Level" + currentLevelName);
+		Application.LoadLevel("Level" + currentLevel);
 	}
 	
 	
